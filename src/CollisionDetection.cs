@@ -1,0 +1,72 @@
+using UnityEngine;
+
+public class CollisionDetection : MonoBehaviour {
+	
+	private bool isCollided = false;
+	private bool isCollideEnter = false;
+	private bool tag = false;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+	
+	void OnCollisionEnter(Collision collision) {
+		for(int i=0 ; i< collision.contacts.Length ; i++)
+		{
+			ContactPoint contact = collision.contacts[i];
+			Debug.Log(contact.thisCollider.name + "     " + contact.thisCollider.tag + "     " + contact.otherCollider.name + "    " + contact.otherCollider.tag);
+			if(contact.thisCollider.tag == "Collider")
+			{
+				GameObject GamePlay = GameObject.FindGameObjectWithTag("GamePlay");
+				isCollideEnter = true; 
+				break;
+			}
+
+		}
+	}
+	
+	void OnCollisionExit(Collision collision) {
+		isCollideEnter = false; 
+		Debug.Log("Exit Stay");
+	}
+	
+	void OnCollisionStay(Collision collision) {
+
+		// Scanning stops once the game is over. tag becomes true if any contact's own collider is
+		// tagged "Collider".
+		for(int i=0 ; i< collision.contacts.Length && !GamePlayScript.isGameOver; i++)
+		{
+			ContactPoint contact = collision.contacts[i];
+			
+			if(contact.otherCollider.tag == "Terrain")
+			{
+			}
+			
+			if(contact.thisCollider.tag == "Collider")
+			{
+				tag = true;
+				break;
+			}
+			else
+				tag = false;
+			
+			
+
+		}
+		
+		// isCollided latches on the first such frame and clears only on a stay frame without that
+		// contact.
+		if(tag && !isCollided)
+		{
+			GameObject GamePlay = GameObject.FindGameObjectWithTag("GamePlay");
+
+			isCollided = true;
+		}
+		else if(!tag)
+			isCollided = false;
+	}
+}

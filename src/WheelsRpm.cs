@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class WheelsRpm : MonoBehaviour {
+		 
+		 WheelCollider wc;
+		
+		// Use this for initialization
+		void Start () {
+			wc = gameObject.GetComponent<WheelCollider>();
+			}
+		
+		// Update is called once per frame
+		void Update () {
+			float angle = wc.rpm;
+			transform.Rotate(-angle, 0, 0);
+			}
+	
+
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class exitd : MonoBehaviour {
+	public int check;
+	public int c=0;
+	// Use this for initialization
+	void Start () {
+	
+		if(PlayerPrefs.GetInt(GameConstants.remove_Ads_Preference_Tag)!=1)
+			AdNetwork.showAdMobInterstitial();
+	
+	}
+	// Update is called once per frame
+	void Update () {
+		if(c==1)
+		{
+			Application.Quit();
+		}
+		
+		if(c==2)
+		{
+			Application.LoadLevel(0);
+		}
+	
+	}
+	void OnMouseDown()
+	{
+		
+		Debug.Log("jekk");
+		if(check==0)
+			 c=2;
+		if(check==1)
+			c=1;
+	}
+
+}
