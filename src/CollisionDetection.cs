@@ -58,12 +58,12 @@ public class CollisionDetection : MonoBehaviour {
 
 		}
 		
-		// isCollided latches on the first such frame and clears only on a stay frame without that
-		// contact.
+		// The first such frame sends the crash (0) to the GamePlay object. isCollided latches then
+		// and clears only on a stay frame without that contact.
 		if(tag && !isCollided)
 		{
 			GameObject GamePlay = GameObject.FindGameObjectWithTag("GamePlay");
-
+			GamePlay.SendMessage("SetGameOverWithCrash", 0);
 			isCollided = true;
 		}
 		else if(!tag)

@@ -67,12 +67,12 @@ public class LevelSelectionSceneScript : MonoBehaviour
 		this.dialog = new LevelLockedDialog();
 		Screen.orientation = ScreenOrientation.LandscapeLeft;
 
-		// A missing or zero "levels" key becomes 1, so the first level is always unlocked.
-		if (PlayerPrefs.GetInt("levels", 0) == 0)
+		// A missing or zero "UnlockedLevel" key becomes 1, so the first level is always unlocked.
+		if (PlayerPrefs.GetInt("UnlockedLevel", 0) == 0)
 		{
-			PlayerPrefs.SetInt("levels", 1);
+			PlayerPrefs.SetInt("UnlockedLevel", 1);
 		}
-		this.unlockedLevels = PlayerPrefs.GetInt("levels");
+		this.unlockedLevels = PlayerPrefs.GetInt("UnlockedLevel");
 
 		this.level_array = new List<Texture2D>();
 		this.rect_array = new List<Rect>();
@@ -200,8 +200,8 @@ public class LevelSelectionSceneScript : MonoBehaviour
 			// Indices 0 to unlockedLevels - 1 are playable.
 			if (this.selectedIndex < unlockedLevels)
 			{
-				// Stores the index plus 4, so the first level is saved as 4.
-				PlayerPrefs.SetInt("level", this.selectedIndex + 4);
+				// Stores the level number, so the first level is saved as 1.
+				PlayerPrefs.SetInt("level", this.selectedIndex + 1);
 				PlayerPrefs.Save();
 				Application.LoadLevel(2);
 			}

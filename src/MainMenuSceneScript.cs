@@ -49,7 +49,12 @@ public class MainMenuSceneScript : MonoBehaviour
 		}
 		Screen.orientation = ScreenOrientation.LandscapeLeft;
 
-		rateusDialog = null;
+		rateusDialog = new RateUsDialog ();
+		rateusDialog.RateUs_Button_Sure_OnClick += RateUs_Button_Sure_OnClick;
+		rateusDialog.RateUs_Button_Later_OnClick += RateUs_Button_Later_OnClick;
+		if (PlayerPrefs.GetInt ("rateus") != -1) {
+			rateusDialog.Show ();
+		}
 
 		// "music" and "sound" default to 1 when unset, so the first launch treats both as on.
 		if(PlayerPrefs.GetInt("music", 1) == 1){
