@@ -32,6 +32,11 @@ public abstract class GameTest
 		return Last(name) != null;
 	}
 
+	protected static bool Says(string text)
+	{
+		return GUI.drawn.Any(d => d.kind == "label" && d.name == text);
+	}
+
 	protected static Drawn Button(string name)
 	{
 		return GUI.drawn.LastOrDefault(d => d.kind == "button" && d.name.EndsWith(name));

@@ -103,7 +103,7 @@ public class MenuTests : GameTest
 	{
 		PlayerPrefs.SetInt("cash", 700);
 		Load(3);
-		Assert.True(Shows("700"));
+		Assert.True(Says("700"));
 		Press("skin_strip2");
 		Assert.Equal(1, Logged(" *** purchaseFailedEvent  not paid: bps3d_purchase2"));
 		Assert.Equal(0, PlayerPrefs.GetInt("coins"));
@@ -111,7 +111,7 @@ public class MenuTests : GameTest
 		GoogleIAB.testMarkPaid("bps3d_purchase2");
 		Press("skin_strip2");
 		Assert.Equal(1000, PlayerPrefs.GetInt("coins"));
-		Assert.True(Shows("1000"));
+		Assert.True(Says("1000"));
 		Press("skin_button_back");
 		Assert.Equal(0, Application.loadedLevel);
 	}
