@@ -398,7 +398,8 @@ namespace UnityEngine
 			foreach (Collider box in Object.FindObjectsOfType<Collider>()) {
 				float enter = 0, leave = float.MaxValue;
 				float[] o = { origin.x, origin.y, origin.z }, d = { direction.x, direction.y, direction.z };
-				float[] lo = { box.min.x, box.min.y, box.min.z }, hi = { box.max.x, box.max.y, box.max.z };
+				Vector3 min = box.min, max = box.max;
+				float[] lo = { min.x, min.y, min.z }, hi = { max.x, max.y, max.z };
 				for (int i = 0; i < 3; i++) {
 					if (d[i] == 0) {
 						if (o[i] < lo[i] || o[i] > hi[i])
