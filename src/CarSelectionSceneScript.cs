@@ -264,7 +264,7 @@ public class CarSelectionSceneScript : MonoBehaviour
 				GUI.enabled = enableGUI;
 		
 				GUI.DrawTexture (new Rect (Utils.getX (23f), Utils.getY (238f), Utils.getX (bar_steering_back.width), Utils.getY (bar_steering_back.height)), bar_steering_back);
-				GUI.DrawTexture (new Rect (Utils.getX (23f), Utils.getY (300f), Utils.getX (bar_steering_back.width), Utils.getY (bar_steering_back.height)), bar_steering_back);
+				GUI.DrawTexture (new Rect (Utils.getX (23f), Utils.getY (300f), Utils.getX (bar_engine_back.width), Utils.getY (bar_engine_back.height)), bar_engine_back);
 		
 		
 		
@@ -272,7 +272,7 @@ public class CarSelectionSceneScript : MonoBehaviour
 				// percent × scaled bar width / 100, e.g. 75% of 200 px is 150 px. Lerp clamps its
 				// factor to 0..1, so the bar stops at the target.
 				GUI.DrawTexture (new Rect (Utils.getX (23f), Utils.getY (238f), Mathf.Lerp (oldSteerValue, carSteerValues [currentIndex] * Utils.getX (bar_steering.width) / 100, time.GetElapsedSeconds ()), Utils.getY (bar_steering.height)), bar_steering);
-				GUI.DrawTexture (new Rect (Utils.getX (23f), Utils.getY (300f), Mathf.Lerp (oldEngineValue, carEngineValues [currentIndex] * Utils.getX (bar_steering.width) / 100, time.GetElapsedSeconds ()), Utils.getY (bar_steering.height)), bar_steering);
+				GUI.DrawTexture (new Rect (Utils.getX (23f), Utils.getY (300f), Mathf.Lerp (oldEngineValue, carEngineValues [currentIndex] * Utils.getX (bar_engine.width) / 100, time.GetElapsedSeconds ()), Utils.getY (bar_engine.height)), bar_engine);
 		
 		
 				if (isCurrentCarLocked) {
@@ -300,7 +300,7 @@ public class CarSelectionSceneScript : MonoBehaviour
 								// Saved before the index changes, so the bars start from the
 								// outgoing car's widths.
 								oldSteerValue = carSteerValues [currentIndex] * Utils.getX (bar_steering.width) / 100;
-								oldEngineValue = carEngineValues [currentIndex] * Utils.getX (bar_steering.width) / 100;
+								oldEngineValue = carEngineValues [currentIndex] * Utils.getX (bar_engine.width) / 100;
 				
 								previousIndex = currentIndex;
 								currentIndex++;
@@ -329,7 +329,7 @@ public class CarSelectionSceneScript : MonoBehaviour
 								time.reset ();
 				
 								oldSteerValue = carSteerValues [currentIndex] * Utils.getX (bar_steering.width) / 100;
-								oldEngineValue = carEngineValues [currentIndex] * Utils.getX (bar_steering.width) / 100;
+								oldEngineValue = carEngineValues [currentIndex] * Utils.getX (bar_engine.width) / 100;
 				
 								previousIndex = currentIndex;
 								currentIndex--;

@@ -108,7 +108,10 @@ public class CoinScript : MonoBehaviour
 				// The guard makes each coin count once, however many trigger entries occur.
 				if (!IsCollided ()) {
 						this.transform.parent.animation.Play ("CoinCollisionAnimation");
-						audio.PlayOneShot (sound_coinGrab);
+						// Unset "sound" reads as on, as in the main menu.
+						if (PlayerPrefs.GetInt ("sound", 1) == 1) {
+								audio.PlayOneShot (sound_coinGrab);
+						}
 						Coin_Tick (1);
 						SetCollided (true);	
 				}

@@ -11,7 +11,7 @@ public class WheelsRpm : MonoBehaviour {
 		
 		// Update is called once per frame
 		void Update () {
-			float angle = wc.rpm;
+			float angle = wc.rpm * 6 * Time.deltaTime; // degrees this frame: rpm / 60 * 360 per second
 			transform.Rotate(-angle, 0, 0);
 			}
 	

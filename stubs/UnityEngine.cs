@@ -436,6 +436,7 @@ namespace UnityEngine
 	{
 		public static float time { get; internal set; }
 		public static float timeSinceLevelLoad { get; internal set; }
+		public static float deltaTime { get { return Engine.frameTime; } }
 	}
 
 	public struct Touch

@@ -242,9 +242,9 @@ public class LevelTests : GameTest
 	{
 		Load(4);
 		GameObject wheel = GameObject.Find("Wheel1");
-		wheel.GetComponent<WheelCollider>().rpm = 90;
+		wheel.GetComponent<WheelCollider>().rpm = 225;
 		Program.Frames(1);
-		Assert.Equal(0, wheel.transform.TransformDirection(Vector3.up).y, 3);
+		Assert.Equal(0.7071f, wheel.transform.TransformDirection(Vector3.up).y, 3);
 		Transform cam = GameObject.Find("MainCamera").transform;
 		Program.Drag(400, 240, 480, 200);
 		Assert.Equal(-2, cam.position.x, 3);

@@ -64,7 +64,7 @@ public class SelectionTests : GameTest
 	// The width of the steering (y 238) or engine (y 300) bar.
 	static float Bar(float y)
 	{
-		return GUI.drawn.Last(d => d.name.EndsWith("bar_steering") && Mathf.Abs(d.rect.y - y) < 1).rect.width;
+		return GUI.drawn.Last(d => d.name.EndsWith(y < 270 ? "bar_steering" : "bar_engine") && Mathf.Abs(d.rect.y - y) < 1).rect.width;
 	}
 
 	[Fact]
