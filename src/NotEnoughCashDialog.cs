@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Runtime.CompilerServices;
 
 public class NotEnoughCashDialog {
 
@@ -9,7 +8,7 @@ public class NotEnoughCashDialog {
 	private Texture2D bg_transparent;
 	public bool isShown;
 	private Rect rect;
-	private event OnClickEvent okClicked;
+	public event OnClickEvent NoCash_Button_Ok_OnClick;
 	
 	public NotEnoughCashDialog () {
 		dialog = (Texture2D)Resources.Load("Dialogs/Dialog_Not_Enough_Cash", typeof(Texture2D));
@@ -20,14 +19,6 @@ public class NotEnoughCashDialog {
 		this.rect = new Rect(Screen.width/2-Utils.getX(dialog.width)/2,Screen.height/2-Utils.getY(dialog.height)/2,Utils.getX(dialog.width),Utils.getY(dialog.height));
 	}
 
-	public event OnClickEvent NoCash_Button_Ok_OnClick {
-		// Synchronized accessors lock while adding or removing handlers, matching the locking of a
-		// field-like event.
-		[MethodImpl(MethodImplOptions.Synchronized)]
-		add { okClicked += value; }
-		[MethodImpl(MethodImplOptions.Synchronized)]
-		remove { okClicked -= value; }
-	}
 	public void Show () {
 		isShown = true;
 	}
@@ -47,8 +38,8 @@ public class NotEnoughCashDialog {
 				// Hide runs before the handlers, so a handler that calls Show again leaves the
 				// dialog open.
 				Hide ();
-				if (okClicked != null) {
-					okClicked();
+				if (NoCash_Button_Ok_OnClick != null) {
+					NoCash_Button_Ok_OnClick();
 				}
 			}
 		}
