@@ -4,7 +4,7 @@ public class CollisionDetection : MonoBehaviour {
 	
 	private bool isCollided = false;
 	private bool isCollideEnter = false;
-	private bool tag = false;
+	private bool touchesCollider = false;
 	// Use this for initialization
 	void Start () {
 	
@@ -21,7 +21,6 @@ public class CollisionDetection : MonoBehaviour {
 			Debug.Log(contact.thisCollider.name + "     " + contact.thisCollider.tag + "     " + contact.otherCollider.name + "    " + contact.otherCollider.tag);
 			if(contact.thisCollider.tag == "Collider")
 			{
-				GameObject GamePlay = GameObject.FindGameObjectWithTag("GamePlay");
 				isCollideEnter = true; 
 				break;
 			}
@@ -36,8 +35,8 @@ public class CollisionDetection : MonoBehaviour {
 	
 	void OnCollisionStay(Collision collision) {
 
-		// Scanning stops once the game is over. tag becomes true if any contact's own collider is
-		// tagged "Collider".
+		// Scanning stops once the game is over. touchesCollider becomes true if any contact's own
+		// collider is tagged "Collider".
 		for(int i=0 ; i< collision.contacts.Length && !GamePlayScript.isGameOver; i++)
 		{
 			ContactPoint contact = collision.contacts[i];
@@ -48,11 +47,11 @@ public class CollisionDetection : MonoBehaviour {
 			
 			if(contact.thisCollider.tag == "Collider")
 			{
-				tag = true;
+				touchesCollider = true;
 				break;
 			}
 			else
-				tag = false;
+				touchesCollider = false;
 			
 			
 
@@ -60,13 +59,13 @@ public class CollisionDetection : MonoBehaviour {
 		
 		// The first such frame sends the crash (0) to the GamePlay object. isCollided latches then
 		// and clears only on a stay frame without that contact.
-		if(tag && !isCollided)
+		if(touchesCollider && !isCollided)
 		{
 			GameObject GamePlay = GameObject.FindGameObjectWithTag("GamePlay");
 			GamePlay.SendMessage("SetGameOverWithCrash", 0);
 			isCollided = true;
 		}
-		else if(!tag)
+		else if(!touchesCollider)
 			isCollided = false;
 	}
 }
