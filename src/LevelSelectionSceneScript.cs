@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -10,7 +9,7 @@ public class LevelSelectionSceneScript : MonoBehaviour
 
 	private Texture2D selected;
 
-	private Texture2D texture2;
+	private Texture2D texture_stats;
 
 	private Texture2D selectedLevelbg;
 
@@ -30,7 +29,7 @@ public class LevelSelectionSceneScript : MonoBehaviour
 
 	private Vector3 difference;
 
-	private Vector3 startx;
+	private Vector3 startPosition;
 
 	private Rect rect1;
 
@@ -81,15 +80,15 @@ public class LevelSelectionSceneScript : MonoBehaviour
 		this.background2 = (Texture2D)Resources.Load("Level Selection/bg_levelselection_background2", typeof(Texture2D));
 		this.selected = (Texture2D)Resources.Load("Level Selection/Levels/01", typeof(Texture2D));
 		this.selectedLevelbg = (Texture2D)Resources.Load("Level Selection/Screens/1", typeof(Texture2D));
-		this.texture2 = (Texture2D)Resources.Load("Level Selection/stats", typeof(Texture2D));
+		this.texture_stats = (Texture2D)Resources.Load("Level Selection/stats", typeof(Texture2D));
 		this.texture_star = (Texture2D)Resources.Load("Level Selection/smallstar", typeof(Texture2D));
 		this.font_levelselection = (GUISkin)Resources.Load("GUISkins/Level Selection/Font_LevelSelection", typeof(GUISkin));
 		this.font_levelselection.label.fontSize = (int)this.getX(22f);
-		this.rect1 = new Rect(0f, 0f, (float)Screen.width, (float)Screen.height);
-		this.rect2 = new Rect(0f, 0f, Utils.getX((float)this.background2.width), Utils.getY((float)this.background2.height));
+		this.rect1 = new Rect(0f, 0f, Screen.width, Screen.height);
+		this.rect2 = new Rect(0f, 0f, Utils.getX(this.background2.width), Utils.getY(this.background2.height));
 		this.lockRect = new Rect(Utils.getX(200f), 0f, Utils.getX(42f) / 1.5f, Utils.getX(51f) / 1.5f);
-		this.selectedLevelbgRect = new Rect((float)Screen.width - Utils.getX(533f), Utils.getY(100f), Utils.getX(533f), Utils.getY(399f));
-		this.starRect = new Rect(0f, 0f, this.getX((float)this.texture_star.width) / 1.1f, this.getY((float)this.texture_star.height) / 1.1f);
+		this.selectedLevelbgRect = new Rect(Screen.width - Utils.getX(533f), Utils.getY(100f), Utils.getX(533f), Utils.getY(399f));
+		this.starRect = new Rect(0f, 0f, this.getX(this.texture_star.width) / 1.1f, this.getY(this.texture_star.height) / 1.1f);
 		this.rect3 = new Rect(0f, 0f, this.getX(274f), this.getY(60f));
 
 		for (int i = 1; i <= this.totalLevels; i++)
@@ -97,17 +96,17 @@ public class LevelSelectionSceneScript : MonoBehaviour
 			this.level_array.Add((Texture2D)Resources.Load("Level Selection/Levels/" + i, typeof(Texture2D)));
 		}
 		// One lock per locked level: with 3 unlocked of 14, this adds 11 locks.
-		for (int i2=this.unlockedLevels+1;i2<=this.totalLevels;i2++)
+		for (int i=this.unlockedLevels+1;i<=this.totalLevels;i++)
 		{
 			this.lock_array.Add((Texture2D)Resources.Load("lock", typeof(Texture2D)));
 		}
 		this.py = new float[this.level_array.Count];
 		// Rows start at design y 140, each 60 below the last, so row 13 sits at 920.
 		this.y = this.getY(140f);
-		for (int i3 = 0; i3 < this.level_array.Count; i3++)
+		for (int i = 0; i < this.level_array.Count; i++)
 		{
-			this.py[i3] = this.y;
-			this.rect_array.Add(new Rect(0f, this.py[i3], this.rect3.width, this.rect3.height));
+			this.py[i] = this.y;
+			this.rect_array.Add(new Rect(0f, this.py[i], this.rect3.width, this.rect3.height));
 			this.y += this.getY(60f);
 		}
 		this.selectedIndex = 0;
@@ -121,11 +120,11 @@ public class LevelSelectionSceneScript : MonoBehaviour
 		{
 			if (Input.GetMouseButtonDown(0) || this.isTouchDown())
 			{
-				this.startx = Input.mousePosition;
+				this.startPosition = Input.mousePosition;
 			}
 			if (Input.GetMouseButton(0) || this.isTouchMoved())
 			{
-				this.difference = this.startx - Input.mousePosition;
+				this.difference = this.startPosition - Input.mousePosition;
 				// The drag offset is accepted only while the first row stays at or above design y
 				// 145 and the last row at or below 370. Otherwise the last accepted offset is
 				// kept.
@@ -144,11 +143,10 @@ public class LevelSelectionSceneScript : MonoBehaviour
 						// cleared at the end of this branch.
 						this.py[i] += this.offset_y;
 						Rect rect = this.rect_array[i];
-						Vector3 vector = Input.mousePosition;
 						// Input.mousePosition has its origin at the bottom left and GUI rects at
 						// the top left, so y is flipped. A release counts as a tap only if the
 						// drag moved less than design y 2.
-						if (rect.Contains(new Vector3(vector.x, (float)Screen.height - Input.mousePosition.y, Input.mousePosition.z)) && Mathf.Abs(this.difference.y) < this.getY(2f))
+						if (rect.Contains(new Vector3(Input.mousePosition.x, Screen.height - Input.mousePosition.y, Input.mousePosition.z)) && Mathf.Abs(this.difference.y) < this.getY(2f))
 						{
 							this.selected = (Texture2D)Resources.Load("Level Selection/Levels/0" + (i + 1), typeof(Texture2D));
 							this.selectedLevelbg = (Texture2D)Resources.Load("Level Selection/Screens/" + (i + 1), typeof(Texture2D));
@@ -158,7 +156,7 @@ public class LevelSelectionSceneScript : MonoBehaviour
 					}
 				}
 				this.offset_y = 0f;
-				this.startx = Vector3.zero;
+				this.startPosition = Vector3.zero;
 			}
 		}
 	}
@@ -182,18 +180,18 @@ public class LevelSelectionSceneScript : MonoBehaviour
 		for (int i = 0; i < lock_array.Count; i++)
 		{
 			// Lock i belongs to row i + unlockedLevels, the first locked row.
-			lockRect.y = (float)this.rect_array[i+unlockedLevels].y + Utils.getY(10f);
+			lockRect.y = this.rect_array[i+unlockedLevels].y + Utils.getY(10f);
 			GUI.DrawTexture(lockRect, this.lock_array[i]);
 		}
 		GUI.DrawTexture(this.rect2, this.background2);
 		GUI.skin = this.skin_button_back;
-		if (GUI.Button(new Rect(this.getX(390f), (float)Screen.height - this.getY(70f), this.getX((float)this.skin_button_back.button.normal.background.width) / 1.3f, this.getY((float)this.skin_button_back.button.normal.background.height) / 1.2f), string.Empty))
+		if (GUI.Button(new Rect(this.getX(390f), Screen.height - this.getY(70f), this.getX(this.skin_button_back.button.normal.background.width) / 1.3f, this.getY(this.skin_button_back.button.normal.background.height) / 1.2f), string.Empty))
 		{
 			this.Play_ButtonClickSound();
 			Application.LoadLevel(0);
 		}
 		GUI.skin = this.skin_button_play;
-		if (GUI.Button(new Rect(this.getX(590f), (float)Screen.height - this.getY(70f), this.getX((float)this.skin_button_play.button.normal.background.width) / 1.3f, this.getY((float)this.skin_button_play.button.normal.background.height) / 1.3f), string.Empty))
+		if (GUI.Button(new Rect(this.getX(590f), Screen.height - this.getY(70f), this.getX(this.skin_button_play.button.normal.background.width) / 1.3f, this.getY(this.skin_button_play.button.normal.background.height) / 1.3f), string.Empty))
 		{
 			Debug.Log(this.selectedIndex + "   " + this.unlockedLevels);
 			this.Play_ButtonClickSound();
@@ -213,20 +211,20 @@ public class LevelSelectionSceneScript : MonoBehaviour
 		if (this.selectedIndex < unlockedLevels)
 		{
 			GUI.skin = this.font_levelselection;
-			GUI.BeginGroup(new Rect(this.getX(340f), this.getY(130f), this.getX((float)this.texture2.width), this.getY((float)this.texture2.height)));
-			GUI.DrawTexture(new Rect(this.getX(0f), this.getY(0f), this.getX((float)this.texture2.width), this.getY((float)this.texture2.height)), this.texture2);
+			GUI.BeginGroup(new Rect(this.getX(340f), this.getY(130f), this.getX(this.texture_stats.width), this.getY(this.texture_stats.height)));
+			GUI.DrawTexture(new Rect(this.getX(0f), this.getY(0f), this.getX(this.texture_stats.width), this.getY(this.texture_stats.height)), this.texture_stats);
 			// Stats keys use the zero-based index, e.g. "time_level0" for the first level.
 			GUI.Label(new Rect(this.getX(180f), this.getY(55f), 200f, 100f), PlayerPrefs.GetInt("time_level" + this.selectedIndex, 0) + " Sec");
 			GUI.Label(new Rect(this.getX(190f), this.getY(85f), 200f, 100f), string.Empty + PlayerPrefs.GetInt("cash_level" + this.selectedIndex, 0));
-			int @int = PlayerPrefs.GetInt("level_star" + this.selectedIndex);
-			float num = this.getX(74f);
+			int stars = PlayerPrefs.GetInt("level_star" + this.selectedIndex);
+			float starX = this.getX(74f);
 			// Stars are placed 74 design units apart inside the group, starting at x 74.
-			for (int j = 0; j < @int; j++)
+			for (int j = 0; j < stars; j++)
 			{
-				this.starRect.x = num;
+				this.starRect.x = starX;
 				this.starRect.y = this.getY(150f);
 				GUI.DrawTexture(this.starRect, this.texture_star);
-				num += this.getX(74f);
+				starX += this.getX(74f);
 			}
 			GUI.EndGroup();
 		}
@@ -243,8 +241,8 @@ public class LevelSelectionSceneScript : MonoBehaviour
 	/// </summary>
 	private float getX(float valX)
 	{
-		float num = valX / 800f * 100f;
-		return num / 100f * (float)Screen.width;
+		float percentage = valX / 800f * 100f;
+		return percentage / 100f * Screen.width;
 	}
 
 	/// <summary>
@@ -253,8 +251,8 @@ public class LevelSelectionSceneScript : MonoBehaviour
 	/// </summary>
 	private float getY(float valY)
 	{
-		float num = valY / 480f * 100f;
-		return num / 100f * (float)Screen.height;
+		float percentage = valY / 480f * 100f;
+		return percentage / 100f * Screen.height;
 	}
 
 	private bool isTouchDown()
