@@ -12,23 +12,22 @@ public class MultiresolutionObject : MonoBehaviour {
 		x = 800f;
 		y = 480f;
 		Screen.orientation = ScreenOrientation.LandscapeLeft;
-		render = gameObject.GetComponent<SpriteRenderer>().renderer as SpriteRenderer;
-		Vector3 t = Camera.main.WorldToScreenPoint(render.transform.localScale);
+		render = gameObject.GetComponent<SpriteRenderer>();
 		float width = Screen.width;
 		float height = Screen.height;
 
-		float scalex, n_scalex2, n_x;
-		scalex = transform.localScale.x;
+		float scaleX, newScaleX, newX;
+		scaleX = transform.localScale.x;
 		
 		// Multiplies by the screen aspect divided by 800x480's aspect. For example, at 1280x720 a
 		// scale of 1 becomes 0.6 * 1.778 ≈ 1.067, and at 800x480 it stays the same.
-		n_scalex2 = (scalex * 480f / 800f) * (width / height);
+		newScaleX = (scaleX * 480f / 800f) * (width / height);
 		
-		transform.localScale = new Vector3( n_scalex2, transform.localScale.y, transform.localScale.z);
+		transform.localScale = new Vector3( newScaleX, transform.localScale.y, transform.localScale.z);
 		
-		n_x = transform.localPosition.x * (480f / 800f) * (width / height);
+		newX = transform.localPosition.x * (480f / 800f) * (width / height);
 		
-		transform.localPosition = new Vector3(n_x, transform.localPosition.y, transform.localPosition.z);
+		transform.localPosition = new Vector3(newX, transform.localPosition.y, transform.localPosition.z);
 	}
 
 	/// <summary>
@@ -37,8 +36,7 @@ public class MultiresolutionObject : MonoBehaviour {
 	/// </summary>
 	public static void MultiScaleX(GameObject obj)
 	{
-		float x = 0f;
-		x = (obj.transform.localPosition.x * 480f / 800f) * Screen.width/Screen.height;
+		float x = (obj.transform.localPosition.x * 480f / 800f) * Screen.width/Screen.height;
 		obj.transform.localPosition = new Vector3(x,obj.transform.localPosition.y ,obj.transform.localPosition.z);
 	}
 }

@@ -131,7 +131,6 @@ namespace UnityEngine
 		}
 
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 	}
@@ -147,7 +146,6 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 
 		public GUITexture guiTexture { get { return gameObject.guiTexture; } }
-		public Renderer renderer { get { return gameObject.renderer; } }
 		public AudioSource audio { get { return gameObject.audio; } }
 		public Animation animation { get { return gameObject.animation; } }
 	}
@@ -342,12 +340,6 @@ namespace UnityEngine
 		public Vector3 ScreenToWorldPoint(Vector3 p)
 		{
 			return transform.position + new Vector3((p.x - Screen.width / 2) / pixelsPerUnit, (p.y - Screen.height / 2) / pixelsPerUnit, p.z);
-		}
-
-		public Vector3 WorldToScreenPoint(Vector3 p)
-		{
-			Vector3 d = p - transform.position;
-			return new Vector3(d.x * pixelsPerUnit + Screen.width / 2, d.y * pixelsPerUnit + Screen.height / 2, d.z);
 		}
 	}
 
