@@ -167,17 +167,17 @@ public class CarSelectionSceneScript : MonoBehaviour
 		void InitializeDialogs ()
 		{
 				noCoinsDialog = new NoCoinsDialog ();
-				noCoinsDialog.NoCoins_Button_Later_OnClick += (NoCoins_Button_Later_OnClick);
-				noCoinsDialog.NoCoins_Button_Morecoins_OnClick += (NoCoins_Button_Morecoins_OnClick);
+				noCoinsDialog.NoCoins_Button_Later_OnClick += NoCoins_Button_Later_OnClick;
+				noCoinsDialog.NoCoins_Button_Morecoins_OnClick += NoCoins_Button_Morecoins_OnClick;
 		
 				notEnoughCashDialog = new NotEnoughCashDialog ();
-				notEnoughCashDialog.NoCash_Button_Ok_OnClick += (NoCoins_Button_Later_OnClick);
+				notEnoughCashDialog.NoCash_Button_Ok_OnClick += NoCoins_Button_Later_OnClick;
 		
 				notEnoughCoinsDialog = new NotEnoughCoinsDialog ();
 		
 				unlockCarDialog = new UnlockCarDialog ();
-				unlockCarDialog.UnlockCar_Yes_OnClick += (UnlockCar_Yes_OnClick);
-				unlockCarDialog.UnlockCar_No_OnClick += (UnlockCar_No_OnClick);
+				unlockCarDialog.UnlockCar_Yes_OnClick += UnlockCar_Yes_OnClick;
+				unlockCarDialog.UnlockCar_No_OnClick += UnlockCar_No_OnClick;
 		}
 	
 		/* The callback function for more coins button.

@@ -20,7 +20,7 @@ public class GameOverDialog
     private Texture2D star;
     public bool isShown = false;
     private float dialogueButtonX = Utils.getX(33);
-    private float dialogueButtony = Utils.getY(20);
+    private float dialogueButtonY = Utils.getY(20);
     private bool isGameOverWithCrash = false;
     private Rect rect;
     private Texture2D animation;
@@ -107,7 +107,7 @@ public class GameOverDialog
         // star2.
         for (i = 0; i < st; i++)
         {
-            stars[i] = Resources.Load("Game Over/texture_star1", typeof(Texture2D)) as Texture2D; ;
+            stars[i] = Resources.Load("Game Over/texture_star1", typeof(Texture2D)) as Texture2D;
         }
         for (; i < 3; i++)
         {
@@ -188,7 +188,7 @@ public class GameOverDialog
             }
             GUI.skin = button_mainmenu;
             // Buttons move right by 30 when there is a crash, since Next is absent.
-            if (GUI.Button(new Rect((Utils.getX(buttonStartX + 180) - dialogueButtonX), Utils.getY(320) + dialogueButtony, Utils.getX(button_mainmenu.button.active.background.width / 1.1f), Utils.getY(button_mainmenu.button.active.background.height / 1.1f)), string.Empty))
+            if (GUI.Button(new Rect((Utils.getX(buttonStartX + 180) - dialogueButtonX), Utils.getY(320) + dialogueButtonY, Utils.getX(button_mainmenu.button.active.background.width / 1.1f), Utils.getY(button_mainmenu.button.active.background.height / 1.1f)), string.Empty))
                 Button_MainMenu_OnClick();
             float buttonrestartX = 490;
             if (isGameOverWithCrash)
@@ -205,7 +205,7 @@ public class GameOverDialog
                 if (Application.loadedLevel < 17)
                 {
                     GUI.skin = button_next;
-                    if (GUI.Button(new Rect((Utils.getX(520) - dialogueButtonX), Utils.getY(320) + dialogueButtony, Utils.getX(button_mainmenu.button.active.background.width / 1.1f), Utils.getY(button_mainmenu.button.active.background.height / 1.1f)), string.Empty))
+                    if (GUI.Button(new Rect((Utils.getX(520) - dialogueButtonX), Utils.getY(320) + dialogueButtonY, Utils.getX(button_mainmenu.button.active.background.width / 1.1f), Utils.getY(button_mainmenu.button.active.background.height / 1.1f)), string.Empty))
                         Button_Next_OnClick();
                 }
                 else
@@ -214,7 +214,7 @@ public class GameOverDialog
                 }
             }
             GUI.skin = button_restart;
-            if (GUI.Button(new Rect((buttonrestartX - dialogueButtonX), Utils.getY(320) + dialogueButtony, Utils.getX(button_restart.button.active.background.width / 1.1f), Utils.getY(button_restart.button.active.background.height / 1.1f)), string.Empty))
+            if (GUI.Button(new Rect((buttonrestartX - dialogueButtonX), Utils.getY(320) + dialogueButtonY, Utils.getX(button_restart.button.active.background.width / 1.1f), Utils.getY(button_restart.button.active.background.height / 1.1f)), string.Empty))
                 Button_Restart_OnClick();
 
 			// Earnings are read with scene index minus 4, one less than the level number used

@@ -169,9 +169,9 @@ public class StoreScript : MonoBehaviour {
 		
 		if(table.ContainsKey(purchase.productId.Trim()))
 		{
-			int index = (int)table[purchase.productId];
+			int coins = (int)table[purchase.productId];
 			totalCoins = PlayerPrefs.GetInt("coins");
-			totalCoins+=index;
+			totalCoins+=coins;
 			PlayerPrefs.SetInt("coins",totalCoins);
 		}
 	}

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Timer : MonoBehaviour {	//base class timer, sets delay and reporst time
+public class Timer : MonoBehaviour {	//base class timer, sets delay and reports time
 	bool isStarted=false;
 	bool isPaused = false;
 	
